@@ -1,0 +1,66 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Domination.Unmanaged.OpenCV
+{
+	public partial class VideoCapture : IDisposable
+	{
+		unsafe protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		{
+			// The native destructor runs only when disposing is true, that is, from an explicit
+			// Dispose.
+			if (disposing)
+			{
+				Domination_Unmanaged_cv_arrow_VideoCapture_dtor(@ref);
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		private unsafe cv.VideoCapture* @ref;
+
+		unsafe public VideoCapture(int device)
+		{
+			var d = Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__New();
+			bool d_ok = false;
+			try
+			{
+				// If construction throws, the raw allocation is deleted in finally. A null
+				// allocation leaves @ref null.
+				@ref = d != (cv.VideoCapture*)0 ? Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor_int32(d, device) : (cv.VideoCapture*)0;
+				d_ok = true;
+			}
+			finally
+			{
+				if (!d_ok)
+				{
+					Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Delete(d);
+				}
+			}
+		}
+
+		unsafe public VideoCapture()
+		{
+			var d = Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__New();
+			bool d_ok = false;
+			try
+			{
+				// This is the same allocate-then-construct pattern, calling the native
+				// parameterless constructor.
+				@ref = d != (cv.VideoCapture*)0 ? Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor(d) : (cv.VideoCapture*)0;
+				d_ok = true;
+			}
+			finally
+			{
+				if (!d_ok)
+				{
+					Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Delete(d);
+				}
+			}
+		}
+	}
+}
