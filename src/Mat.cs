@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 
 namespace Domination.Unmanaged.OpenCV
 {
@@ -189,6 +190,30 @@ namespace Domination.Unmanaged.OpenCV
 			// 3) & 511 = 2, so 3 channels.
 			return ((*((int*)(@ref)) >> 3) & 511) + 1;
 		}
+
+		/* Native */
+		[DllImport(Native.Library)]
+		unsafe static extern cv.Mat* Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__New();
+
+		[DllImport(Native.Library, EntryPoint = "Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor")]
+		unsafe static extern cv.Mat* Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(cv.Mat* d);
+
+		[DllImport(Native.Library, EntryPoint = "Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type")]
+		unsafe static extern cv.Mat* Construct(cv.Mat* d, int rows, int cols, int type);
+
+		unsafe static cv.Mat* Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(cv.Mat* d, int rows, int cols, int type)
+		{
+			return (cv.Mat*)Native.Check(Construct(d, rows, cols, type));
+		}
+
+		[DllImport(Native.Library)]
+		unsafe static extern void Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Delete(cv.Mat* d);
+
+		[DllImport(Native.Library)]
+		unsafe static extern void Domination_Unmanaged_mat_destructor(cv.Mat* m);
+
+		[DllImport(Native.Library)]
+		unsafe static extern ulong Domination_Unmanaged_mat_arrow_total(cv.Mat* m);
 	}
 
 }

@@ -62,5 +62,20 @@ namespace Domination.Unmanaged.OpenCV
 				}
 			}
 		}
+
+		[DllImport(Native.Library)]
+		unsafe static extern cv.VideoCapture* Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__New();
+
+		[DllImport(Native.Library)]
+		unsafe static extern cv.VideoCapture* Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor(cv.VideoCapture* d);
+
+		[DllImport(Native.Library)]
+		unsafe static extern cv.VideoCapture* Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor_int32(cv.VideoCapture* d, int device);
+
+		[DllImport(Native.Library)]
+		unsafe static extern void Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Delete(cv.VideoCapture* d);
+
+		[DllImport(Native.Library)]
+		unsafe static extern void Domination_Unmanaged_cv_arrow_VideoCapture_dtor(cv.VideoCapture* v);
 	}
 }
