@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using Xunit;
 
 namespace Domination.Unmanaged.OpenCV
@@ -52,6 +53,18 @@ namespace Domination.Unmanaged.OpenCV
 				Assert.InRange(circles[0, 0], 57, 63);
 				Assert.InRange(circles[0, 1], 57, 63);
 				Assert.InRange(circles[0, 2], 27, 33);
+			}
+		}
+
+		[Fact]
+		public void OpenCVErrorsReachTheCallerAsExceptions()
+		{
+			var bad = Assert.Throws<SEHException>(() => new Mat(-1, 3, 0));
+			Assert.Contains("Assertion failed) s >= 0", bad.Message);
+			using (var empty = new Mat())
+			{
+				var wrong = Assert.Throws<SEHException>(() => FeatureDetection.HoughCircles(empty, out _, 2, 20));
+				Assert.Contains("!_image.empty()", wrong.Message);
 			}
 		}
 	}
