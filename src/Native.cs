@@ -30,8 +30,8 @@ namespace Domination.Unmanaged.OpenCV
 		static extern System.IntPtr Domination_Unmanaged_error();
 
 		/// <summary>
-		/// Raises the exception that a native call which can throw caught, as it reached .NET, when
-		/// that call returned null
+		/// Raises the C++ exception that a native call caught and kept, as a native exception reaches
+		/// .NET, when that call returned null
 		/// </summary>
 		unsafe internal static void* Check(void* result)
 		{
