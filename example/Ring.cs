@@ -16,11 +16,12 @@ namespace Domination.Unmanaged.OpenCV
 		{
 			var mat = new Mat(size, size, 0);
 			var data = *(byte**)((byte*)mat.@ref + 16);
+			var centre = size / 2;
 			for (int y = 0; y < size; y++)
 			{
 				for (int x = 0; x < size; x++)
 				{
-					var d = Math.Sqrt((x - size / 2) * (x - size / 2) + (y - size / 2) * (y - size / 2)) - radius;
+					var d = Math.Sqrt((x - centre) * (x - centre) + (y - centre) * (y - centre)) - radius;
 					data[y * size + x] = (byte)(255 * Math.Exp(-d * d / 2));
 				}
 			}
