@@ -59,6 +59,7 @@ namespace Domination.Unmanaged.OpenCV
 			if (disposing)
 			{
 				Domination_Unmanaged_mat_destructor(@ref);
+				@ref = (cv.Mat*)0;
 			}
 			else
 			{

@@ -12,6 +12,7 @@ namespace Domination.Unmanaged.OpenCV
 			if (disposing)
 			{
 				Domination_Unmanaged_cv_arrow_VideoCapture_dtor(@ref);
+				@ref = (cv.VideoCapture*)0;
 			}
 		}
 

@@ -15,6 +15,7 @@ namespace Domination.Unmanaged.OpenCV
 				Assert.Equal(0, mat.depth());
 				Assert.Equal(3, mat.channels());
 				Assert.Equal(1ul, mat.elemSize1());
+				mat.Dispose();
 			}
 			using (var empty = new Mat())
 			{
@@ -39,7 +40,10 @@ namespace Domination.Unmanaged.OpenCV
 		[Fact]
 		public void VideoCaptureIsMadeAndReleasedWithoutACamera()
 		{
-			new VideoCapture(0).Dispose();
+			using (var capture = new VideoCapture(0))
+			{
+				capture.Dispose();
+			}
 			new VideoCapture().Dispose();
 		}
 
