@@ -52,7 +52,7 @@ namespace Domination.Unmanaged.OpenCV
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		unsafe protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		unsafe protected virtual void Dispose(bool disposing)
 		{
 			// The native object is destroyed only on an explicit Dispose. The finalizer path calls
 			// OnFinalize instead.

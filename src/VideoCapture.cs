@@ -5,7 +5,7 @@ namespace Domination.Unmanaged.OpenCV
 {
 	public partial class VideoCapture : IDisposable
 	{
-		unsafe protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		unsafe protected virtual void Dispose(bool disposing)
 		{
 			// The native destructor runs only when disposing is true, that is, from an explicit
 			// Dispose.
