@@ -59,7 +59,7 @@ namespace Domination.Unmanaged.OpenCV
 			if (disposing)
 			{
 				Domination_Unmanaged_mat_destructor(@ref);
-				@ref = (cv.Mat*)0;
+				@ref = null;
 			}
 			else
 			{
@@ -96,7 +96,7 @@ namespace Domination.Unmanaged.OpenCV
 			{
 				// If the native constructor throws, d_ok stays false and the raw allocation is
 				// deleted in finally. If New returns null, @ref is left null.
-				@ref = d != (cv.Mat*)0 ? Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(d, rows, cols, (int)type) : (cv.Mat*)0;
+				@ref = d != null ? Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(d, rows, cols, (int)type) : null;
 				d_ok = true;
 			}
 			finally
@@ -124,7 +124,7 @@ namespace Domination.Unmanaged.OpenCV
 			bool d_ok = false;
 			try
 			{
-				@ref = d != (cv.Mat*)0 ? Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(d, rows, cols, type) : (cv.Mat*)0;
+				@ref = d != null ? Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(d, rows, cols, type) : null;
 				d_ok = true;
 			}
 			finally
@@ -148,7 +148,7 @@ namespace Domination.Unmanaged.OpenCV
 			bool d_ok = false;
 			try
 			{
-				@ref = d != (cv.Mat*)0 ? Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(d) : (cv.Mat*)0;
+				@ref = d != null ? Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(d) : null;
 				d_ok = true;
 			}
 			finally
@@ -169,7 +169,7 @@ namespace Domination.Unmanaged.OpenCV
 		{
 			// Shifts a packed table right by depth * 4 bits and keeps the low 4 bits, so each
 			// depth picks one nibble. For example, depth 2 shifts by 8 bits.
-			return (2286166545ul >> ((*((int*)(@ref)) & 7) * 4)) & 15ul;
+			return (2286166545ul >> ((*(int*)@ref & 7) * 4)) & 15ul;
 		}
 
 		unsafe public int type()
@@ -189,7 +189,7 @@ namespace Domination.Unmanaged.OpenCV
 		{
 			// Bits 3 to 11 store the channel count minus one. A flags value of 0x10 gives (0x10 >>
 			// 3) & 511 = 2, so 3 channels.
-			return ((*((int*)(@ref)) >> 3) & 511) + 1;
+			return ((*(int*)@ref >> 3) & 511) + 1;
 		}
 
 		/* Native */

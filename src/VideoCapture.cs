@@ -12,7 +12,7 @@ namespace Domination.Unmanaged.OpenCV
 			if (disposing)
 			{
 				Domination_Unmanaged_cv_arrow_VideoCapture_dtor(@ref);
-				@ref = (cv.VideoCapture*)0;
+				@ref = null;
 			}
 		}
 
@@ -32,7 +32,7 @@ namespace Domination.Unmanaged.OpenCV
 			{
 				// If construction throws, the raw allocation is deleted in finally. A null
 				// allocation leaves @ref null.
-				@ref = d != (cv.VideoCapture*)0 ? Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor_int32(d, device) : (cv.VideoCapture*)0;
+				@ref = d != null ? Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor_int32(d, device) : null;
 				d_ok = true;
 			}
 			finally
@@ -52,7 +52,7 @@ namespace Domination.Unmanaged.OpenCV
 			{
 				// This is the same allocate-then-construct pattern, calling the native
 				// parameterless constructor.
-				@ref = d != (cv.VideoCapture*)0 ? Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor(d) : (cv.VideoCapture*)0;
+				@ref = d != null ? Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor(d) : null;
 				d_ok = true;
 			}
 			finally
