@@ -90,20 +90,20 @@ namespace Domination.Unmanaged.OpenCV
 		/// <param name="type">The <see cref="MatrixType"/> of the allocation</param>
 		unsafe public Mat(int rows, int cols, MatrixType type)
 		{
-			var d = Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__New();
+			var d = Domination_Unmanaged_mat_New();
 			bool d_ok = false;
 			try
 			{
 				// If the native constructor throws, d_ok stays false and the raw allocation is
 				// deleted in finally. If New returns null, @ref is left null.
-				@ref = d != null ? Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(d, rows, cols, (int)type) : null;
+				@ref = d != null ? Domination_Unmanaged_mat_Constructor_int32_int32_type(d, rows, cols, (int)type) : null;
 				d_ok = true;
 			}
 			finally
 			{
 				if (!d_ok)
 				{
-					Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Delete(d);
+					Domination_Unmanaged_mat_Delete(d);
 				}
 			}
 		}
@@ -120,18 +120,18 @@ namespace Domination.Unmanaged.OpenCV
 		/// <param name="type">A number corresponding to <see cref="MatrixType"/></param>
 		unsafe public Mat(int rows, int cols, int type)
 		{
-			var d = Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__New();
+			var d = Domination_Unmanaged_mat_New();
 			bool d_ok = false;
 			try
 			{
-				@ref = d != null ? Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(d, rows, cols, type) : null;
+				@ref = d != null ? Domination_Unmanaged_mat_Constructor_int32_int32_type(d, rows, cols, type) : null;
 				d_ok = true;
 			}
 			finally
 			{
 				if (!d_ok)
 				{
-					Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Delete(d);
+					Domination_Unmanaged_mat_Delete(d);
 				}
 			}
 		}
@@ -144,18 +144,18 @@ namespace Domination.Unmanaged.OpenCV
 		/// </remarks>
 		unsafe public Mat()
 		{
-			var d = Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__New();
+			var d = Domination_Unmanaged_mat_New();
 			bool d_ok = false;
 			try
 			{
-				@ref = d != null ? Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(d) : null;
+				@ref = d != null ? Domination_Unmanaged_mat_Constructor(d) : null;
 				d_ok = true;
 			}
 			finally
 			{
 				if (!d_ok)
 				{
-					Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Delete(d);
+					Domination_Unmanaged_mat_Delete(d);
 				}
 			}
 		}
@@ -194,21 +194,21 @@ namespace Domination.Unmanaged.OpenCV
 
 		/* Native */
 		[DllImport(Native.Library)]
-		unsafe static extern cv.Mat* Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__New();
+		unsafe static extern cv.Mat* Domination_Unmanaged_mat_New();
 
-		[DllImport(Native.Library, EntryPoint = "Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor")]
-		unsafe static extern cv.Mat* Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(cv.Mat* d);
+		[DllImport(Native.Library)]
+		unsafe static extern cv.Mat* Domination_Unmanaged_mat_Constructor(cv.Mat* d);
 
-		[DllImport(Native.Library, EntryPoint = "Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type")]
+		[DllImport(Native.Library, EntryPoint = "Domination_Unmanaged_mat_Constructor_int32_int32_type")]
 		unsafe static extern cv.Mat* Construct(cv.Mat* d, int rows, int cols, int type);
 
-		unsafe static cv.Mat* Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(cv.Mat* d, int rows, int cols, int type)
+		unsafe static cv.Mat* Domination_Unmanaged_mat_Constructor_int32_int32_type(cv.Mat* d, int rows, int cols, int type)
 		{
 			return (cv.Mat*)Native.Check(Construct(d, rows, cols, type));
 		}
 
 		[DllImport(Native.Library)]
-		unsafe static extern void Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Delete(cv.Mat* d);
+		unsafe static extern void Domination_Unmanaged_mat_Delete(cv.Mat* d);
 
 		[DllImport(Native.Library)]
 		unsafe static extern void Domination_Unmanaged_mat_destructor(cv.Mat* m);

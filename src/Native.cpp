@@ -28,22 +28,22 @@ EXPORT const char* Domination_Unmanaged_error()
 	return error.c_str();
 }
 
-EXPORT cv::Mat* Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__New()
+EXPORT cv::Mat* Domination_Unmanaged_mat_New()
 {
 	return (cv::Mat*)::operator new(sizeof(cv::Mat), std::nothrow);
 }
 
-EXPORT cv::Mat* Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor(cv::Mat* d)
+EXPORT cv::Mat* Domination_Unmanaged_mat_Constructor(cv::Mat* d)
 {
 	return new (d) cv::Mat();
 }
 
-EXPORT cv::Mat* Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Constructor_int32_int32_type(cv::Mat* d, int rows, int cols, int type)
+EXPORT cv::Mat* Domination_Unmanaged_mat_Constructor_int32_int32_type(cv::Mat* d, int rows, int cols, int type)
 {
 	return guard([=] { return new (d) cv::Mat(rows, cols, type); });
 }
 
-EXPORT void Domination_Unmanaged_mat_aparens_stdarg_ellipsedots_type__Delete(cv::Mat* d)
+EXPORT void Domination_Unmanaged_mat_Delete(cv::Mat* d)
 {
 	::operator delete(d);
 }
@@ -67,27 +67,27 @@ EXPORT cv::Mat* Domination_Unmanaged_HoughCircles(cv::Mat* image, cv::Mat* circl
 	});
 }
 
-EXPORT cv::VideoCapture* Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__New()
+EXPORT cv::VideoCapture* Domination_Unmanaged_VideoCapture_New()
 {
 	return (cv::VideoCapture*)::operator new(sizeof(cv::VideoCapture), std::nothrow);
 }
 
-EXPORT cv::VideoCapture* Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor(cv::VideoCapture* d)
+EXPORT cv::VideoCapture* Domination_Unmanaged_VideoCapture_Constructor(cv::VideoCapture* d)
 {
 	return new (d) cv::VideoCapture();
 }
 
-EXPORT cv::VideoCapture* Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor_int32(cv::VideoCapture* d, int device)
+EXPORT cv::VideoCapture* Domination_Unmanaged_VideoCapture_Constructor_int32(cv::VideoCapture* d, int device)
 {
 	return new (d) cv::VideoCapture(device);
 }
 
-EXPORT void Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Delete(cv::VideoCapture* d)
+EXPORT void Domination_Unmanaged_VideoCapture_Delete(cv::VideoCapture* d)
 {
 	::operator delete(d);
 }
 
-EXPORT void Domination_Unmanaged_cv_arrow_VideoCapture_dtor(cv::VideoCapture* v)
+EXPORT void Domination_Unmanaged_VideoCapture_dtor(cv::VideoCapture* v)
 {
 	delete v;
 }

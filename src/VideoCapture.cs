@@ -11,7 +11,7 @@ namespace Domination.Unmanaged.OpenCV
 			// Dispose.
 			if (disposing)
 			{
-				Domination_Unmanaged_cv_arrow_VideoCapture_dtor(@ref);
+				Domination_Unmanaged_VideoCapture_dtor(@ref);
 				@ref = null;
 			}
 		}
@@ -26,57 +26,57 @@ namespace Domination.Unmanaged.OpenCV
 
 		unsafe public VideoCapture(int device)
 		{
-			var d = Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__New();
+			var d = Domination_Unmanaged_VideoCapture_New();
 			bool d_ok = false;
 			try
 			{
 				// If construction throws, the raw allocation is deleted in finally. A null
 				// allocation leaves @ref null.
-				@ref = d != null ? Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor_int32(d, device) : null;
+				@ref = d != null ? Domination_Unmanaged_VideoCapture_Constructor_int32(d, device) : null;
 				d_ok = true;
 			}
 			finally
 			{
 				if (!d_ok)
 				{
-					Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Delete(d);
+					Domination_Unmanaged_VideoCapture_Delete(d);
 				}
 			}
 		}
 
 		unsafe public VideoCapture()
 		{
-			var d = Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__New();
+			var d = Domination_Unmanaged_VideoCapture_New();
 			bool d_ok = false;
 			try
 			{
 				// This is the same allocate-then-construct pattern, calling the native
 				// parameterless constructor.
-				@ref = d != null ? Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor(d) : null;
+				@ref = d != null ? Domination_Unmanaged_VideoCapture_Constructor(d) : null;
 				d_ok = true;
 			}
 			finally
 			{
 				if (!d_ok)
 				{
-					Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Delete(d);
+					Domination_Unmanaged_VideoCapture_Delete(d);
 				}
 			}
 		}
 
 		[DllImport(Native.Library)]
-		unsafe static extern cv.VideoCapture* Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__New();
+		unsafe static extern cv.VideoCapture* Domination_Unmanaged_VideoCapture_New();
 
 		[DllImport(Native.Library)]
-		unsafe static extern cv.VideoCapture* Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor(cv.VideoCapture* d);
+		unsafe static extern cv.VideoCapture* Domination_Unmanaged_VideoCapture_Constructor(cv.VideoCapture* d);
 
 		[DllImport(Native.Library)]
-		unsafe static extern cv.VideoCapture* Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Constructor_int32(cv.VideoCapture* d, int device);
+		unsafe static extern cv.VideoCapture* Domination_Unmanaged_VideoCapture_Constructor_int32(cv.VideoCapture* d, int device);
 
 		[DllImport(Native.Library)]
-		unsafe static extern void Domination_Unmanaged_cv_arrow_VideoCapture_aparens_int32__Delete(cv.VideoCapture* d);
+		unsafe static extern void Domination_Unmanaged_VideoCapture_Delete(cv.VideoCapture* d);
 
 		[DllImport(Native.Library)]
-		unsafe static extern void Domination_Unmanaged_cv_arrow_VideoCapture_dtor(cv.VideoCapture* v);
+		unsafe static extern void Domination_Unmanaged_VideoCapture_dtor(cv.VideoCapture* v);
 	}
 }
